@@ -53,6 +53,7 @@ namespace CYBEREX.Model
             System.Reflection.PropertyInfo[] properties = model.GetType().GetProperties();
             foreach (System.Reflection.PropertyInfo item in properties)
             {
+                if (!item.CanRead) continue;
                 object oValue = item.GetValue(model, null);
                 if (oValue != null)
                 {

@@ -1,0 +1,9 @@
+namespace CYBEREX.IDAL
+{
+    /// <summary>
+    /// 接口层：部门表
+    /// </summary>
+    public interface ISSSE_Role
+    {
+    }
+}

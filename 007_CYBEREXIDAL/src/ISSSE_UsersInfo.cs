@@ -1,0 +1,9 @@
+namespace CYBEREX.IDAL
+{
+    /// <summary>
+    /// 接口层：用户表
+    /// </summary>
+    public interface ISSSE_UsersInfo
+    {
+    }
+}
