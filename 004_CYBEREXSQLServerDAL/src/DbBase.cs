@@ -1,5 +1,5 @@
-using CYBEREX.Common;
 using CYBEREX.DBUtility;
+using CYBEREX.Model;
 using CYBEREX.Model.Config;
 using System;
 using System.Data;
@@ -215,8 +215,19 @@ namespace CYBEREX.SQLServerDAL
         /// <param name="mconfig"></param>
         /// <returns></returns>
         public M GetModel<M, MConfig>(M model, MConfig mconfig)
+            where M : BaseModel
             where MConfig : BaseConfig
         {
+            using (IDataReader reader = DbHelperSQL.ExecuteReader(mconfig.Sql))
+            {
+                if (reader.Read())
+                {
+                    for (int i = 0; i < reader.FieldCount; i++)
+                    {
+                        if (!reader.IsDBNull(i)) model[reader.GetName(i)] = reader.GetValue(i);
+                    }
+                }
+            }
             return model;
         }
 
