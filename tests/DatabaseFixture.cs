@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using CYBEREX.DBUtility;
+using SqlServer;
+using Xunit;
+
+namespace CYBEREX.Tests
+{
+    /// <summary>
+    /// Starts the SQL Server stand-in on the port of this assembly's ConnectionString setting. Under
+    /// Mono the first use of HttpRuntime (DataCache) turns ConfigurationManager to web.config, so
+    /// DbHelperSQL reads its setting here, before any test of this collection runs.
+    /// </summary>
+    public class DatabaseFixture : IDisposable
+    {
+        readonly TdsServer server;
+
+        public DatabaseFixture()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(DbHelperSQL).TypeHandle);
+            server = TdsServer.Start(TdsServer.PortOf(DbHelperSQL.connectionString), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CYBEREX.sql"));
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+        }
+    }
+
+    [CollectionDefinition("database")]
+    public class DatabaseCollection : ICollectionFixture<DatabaseFixture>
+    {
+    }
+}
