@@ -54,6 +54,20 @@ namespace CYBEREX.Tests
         }
 
         [Fact]
+        public void PageReadsAsAReader()
+        {
+            InsertMenu("r1", 300, 1);
+            InsertMenu("r2", 300, 2);
+            InsertMenu("r3", 300, 3);
+            var names = new List<string>();
+            using (IDataReader reader = ((DbBase)DataAccess.CreateCYBEREX_Menu()).GetIdrDataByPageIndex("OrderNum", 0, 0, "MName", 0, 2, 1, "0", "9999", "Code=300"))
+            {
+                while (reader.Read()) names.Add(reader.GetString(0));
+            }
+            Assert.Equal(new[] { "r3", "r2" }, names);
+        }
+
+        [Fact]
         public void GetModelLoadsChosenFieldsThroughTheConfig()
         {
             InsertMenu("Home", 200, 5);
