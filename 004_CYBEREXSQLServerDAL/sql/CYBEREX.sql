@@ -127,32 +127,9 @@ AS
     SELECT * FROM CYBEREX_MenuAndLink WHERE ID = @ID
 GO
 
--- Page @page (from 1) of @pagesize rows: @collist (all columns when empty) of @tb where @condition,
--- ordered by @col, descending when @orderby is 0. @coltype, @selecttype, @minid and @maxid are taken
--- and not used.
-CREATE PROCEDURE sp_page
-    @tb varchar(50),
-    @col varchar(50),
-    @coltype int,
-    @orderby int,
-    @collist varchar(800) = '',
-    @selecttype int,
-    @pagesize int,
-    @page int,
-    @minid varchar(50) = '',
-    @maxid varchar(50) = '',
-    @condition varchar(800) = ''
-AS
-    DECLARE @skip int = (CASE WHEN @page > 1 THEN @page - 1 ELSE 0 END) * @pagesize
-    DECLARE @sql nvarchar(4000) = N'SELECT ' + CASE WHEN ISNULL(@collist, '') = '' THEN '*' ELSE @collist END
-        + N' FROM ' + @tb
-        + CASE WHEN ISNULL(@condition, '') = '' THEN '' ELSE N' WHERE ' + @condition END
-        + N' ORDER BY ' + @col + CASE WHEN @orderby = 0 THEN N' DESC' ELSE N' ASC' END
-        + N' OFFSET @skip ROWS FETCH NEXT @pagesize ROWS ONLY'
-    EXEC sp_executesql @sql, N'@skip int, @pagesize int', @skip, @pagesize
-GO
-
--- sp_page over @tb joined as @OtherTableAndCondition says, with the columns of @OtherTableCollist added.
+-- Page @page (from 1) of @pagesize rows: @collist (all columns when empty) and @OtherTableCollist of @tb
+-- joined as @OtherTableAndCondition says, where @condition, ordered by @col, descending when @orderby is
+-- 0. @coltype, @selecttype, @minid and @maxid are taken and not used.
 CREATE PROCEDURE sp_page_Multi_table
     @tb varchar(50),
     @col varchar(50),
@@ -176,6 +153,23 @@ AS
         + N' ORDER BY ' + @col + CASE WHEN @orderby = 0 THEN N' DESC' ELSE N' ASC' END
         + N' OFFSET @skip ROWS FETCH NEXT @pagesize ROWS ONLY'
     EXEC sp_executesql @sql, N'@skip int, @pagesize int', @skip, @pagesize
+GO
+
+-- sp_page_Multi_table over @tb alone.
+CREATE PROCEDURE sp_page
+    @tb varchar(50),
+    @col varchar(50),
+    @coltype int,
+    @orderby int,
+    @collist varchar(800) = '',
+    @selecttype int,
+    @pagesize int,
+    @page int,
+    @minid varchar(50) = '',
+    @maxid varchar(50) = '',
+    @condition varchar(800) = ''
+AS
+    EXEC sp_page_Multi_table @tb, @col, @coltype, @orderby, @collist, @selecttype, @pagesize, @page, @minid, @maxid, @condition, '', ''
 GO
 
 -- The number of rows of @tablename where @condition, given as the rows-affected count of an insert
