@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using CYBEREX.DBUtility;
 using SqlServer;
 using Xunit;
@@ -10,7 +9,7 @@ namespace CYBEREX.Tests
     /// <summary>
     /// Starts the SQL Server stand-in on the port of this assembly's ConnectionString setting. Under
     /// Mono the first use of HttpRuntime (DataCache) turns ConfigurationManager to web.config, so
-    /// DbHelperSQL reads its setting here, before any test of this collection runs.
+    /// the port is taken from DbHelperSQL, which so reads its setting before any test of this collection runs.
     /// </summary>
     public class DatabaseFixture : IDisposable
     {
@@ -18,7 +17,6 @@ namespace CYBEREX.Tests
 
         public DatabaseFixture()
         {
-            RuntimeHelpers.RunClassConstructor(typeof(DbHelperSQL).TypeHandle);
             server = TdsServer.Start(TdsServer.PortOf(DbHelperSQL.connectionString), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CYBEREX.sql"));
         }
 
