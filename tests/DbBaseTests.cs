@@ -90,9 +90,9 @@ namespace CYBEREX.Tests
         }
 
         [Fact]
-        public void RecordCountOfAMissingTableIsZero()
+        public void RecordCountOfAMissingTableFails()
         {
-            Assert.Equal(0, new MissingTable().RecordCount(""));
+            Assert.Throws<SqlException>(() => new MissingTable().RecordCount(""));
         }
 
         [Fact]

@@ -137,14 +137,7 @@ namespace CYBEREX.SQLServerDAL
 				CreateParam("@tablename", SqlDbType.VarChar,50,TableName),
 				CreateParam("@condition", SqlDbType.VarChar, 800,condition)
 			};
-            try
-            {
-                DbHelperSQL.RunProcedure("sp_page_count", parameters, out Counts);
-            }
-            catch
-            {
-                Counts = 0;
-            }
+            DbHelperSQL.RunProcedure("sp_page_count", parameters, out Counts);
             return Counts;
 
         }
@@ -193,7 +186,7 @@ namespace CYBEREX.SQLServerDAL
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select " + FieldStr + " from " + TableName);
-            if (WhereStr.Trim().Length > 0)
+            if (!string.IsNullOrWhiteSpace(WhereStr))
             {
                 strSql.Append(" where " + WhereStr);
 
