@@ -1,7 +1,7 @@
 // SQL Server stand-in: not SQL Server. It listens on 127.0.0.1 and speaks the part of TDS 7.4 that
 // Mono's System.Data.SqlClient uses with this project (PRELOGIN without encryption, LOGIN7, SQL
 // batches, RPC calls), and hands the SQL to SQLite through Mono.Data.Sqlite. The tables come from the
-// CREATE TABLE statements of 004_CYBEREXSQLServerDAL/sql/CYBEREX.sql; the stored procedures of that
+// CREATE TABLE statements of CYBEREX.SQLServerDAL/sql/CYBEREX.sql; the stored procedures of that
 // file that the project calls are done here in C#, with the same semantics.
 using System;
 using System.Collections.Generic;
