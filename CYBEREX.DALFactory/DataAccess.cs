@@ -33,11 +33,9 @@ namespace CYBEREX.DALFactory
                 // loaded assembly must declare its classes under a namespace equal to its own
                 // name.
                 string ClassNamespace = AssemblyPath + ".CYBEREX_UsersInfo";
-                object objType = CreateObject(AssemblyPath,ClassNamespace);
-
                 // CreateObject yields null when loading fails, and casting null succeeds, so the
                 // caller gets null rather than an exception.
-                return (CYBEREX.IDAL.ISSSE_UsersInfo)objType;
+                return (CYBEREX.IDAL.ISSSE_UsersInfo)CreateObject(AssemblyPath,ClassNamespace);
             }
         }
     #endregion
@@ -56,9 +54,7 @@ namespace CYBEREX.DALFactory
             else
             {
                 string ClassNamespace = AssemblyPath + ".CYBEREX_CtrTag_Role";
-                object objType = CreateObject(AssemblyPath,ClassNamespace);
-
-                return (CYBEREX.IDAL.ISSSE_CtrTag_Role)objType;
+                return (CYBEREX.IDAL.ISSSE_CtrTag_Role)CreateObject(AssemblyPath,ClassNamespace);
             }
         }
     #endregion
@@ -77,9 +73,7 @@ namespace CYBEREX.DALFactory
             else
             {
                 string ClassNamespace = AssemblyPath + ".CYBEREX_Role";
-                object objType = CreateObject(AssemblyPath,ClassNamespace);
-
-                return (CYBEREX.IDAL.ISSSE_Role)objType;
+                return (CYBEREX.IDAL.ISSSE_Role)CreateObject(AssemblyPath,ClassNamespace);
             }
         }
     #endregion
@@ -99,8 +93,7 @@ namespace CYBEREX.DALFactory
             else
             {
                 string ClassNamespace = AssemblyPath + ".CYBEREX_MenuAndLink";
-                object objType = CreateObject(AssemblyPath,ClassNamespace);
-                return (CYBEREX.IDAL.ISSSE_MenuAndLink)objType;
+                return (CYBEREX.IDAL.ISSSE_MenuAndLink)CreateObject(AssemblyPath,ClassNamespace);
             }
         }
 #endregion
@@ -119,9 +112,7 @@ namespace CYBEREX.DALFactory
             else
             {
                 string ClassNamespace = AssemblyPath + ".CYBEREX_CtrTag";
-                object objType = CreateObject(AssemblyPath,ClassNamespace);
-
-                return (CYBEREX.IDAL.ISSSE_CtrTag)objType;
+                return (CYBEREX.IDAL.ISSSE_CtrTag)CreateObject(AssemblyPath,ClassNamespace);
             }
         }
         #endregion
@@ -138,8 +129,7 @@ namespace CYBEREX.DALFactory
             {
                 // Unlike CreateObject, every call loads and constructs afresh, so no instance is
                 // shared between callers.
-                object objType = Assembly.Load(AssemblyPath).CreateInstance(classFullName);
-                return objType;
+                return Assembly.Load(AssemblyPath).CreateInstance(classFullName);
             }
             catch
             {
@@ -190,8 +180,7 @@ namespace CYBEREX.DALFactory
           }
           else
           {
-            object objType=CreateObject(AssemblyPath,ClassNamespace);
-            return (CYBEREX.IDAL.ISysManage)objType;
+            return (CYBEREX.IDAL.ISysManage)CreateObject(AssemblyPath,ClassNamespace);
           }
         }
         #endregion
@@ -210,8 +199,7 @@ namespace CYBEREX.DALFactory
           }
           else
           {
-            object objType=CreateObject(AssemblyPath,ClassNamespace);
-            return (CYBEREX.IDAL.ISSSE_Department)objType;
+            return (CYBEREX.IDAL.ISSSE_Department)CreateObject(AssemblyPath,ClassNamespace);
           }
         }
         #endregion
@@ -230,8 +218,7 @@ namespace CYBEREX.DALFactory
           }
           else
           {
-            object objType=CreateObject(AssemblyPath,ClassNamespace);
-            return (CYBEREX.IDAL.ISSSE_Menu)objType;
+            return (CYBEREX.IDAL.ISSSE_Menu)CreateObject(AssemblyPath,ClassNamespace);
           }
         }
         #endregion

@@ -1,5 +1,4 @@
 using System.Web;
-using System.Web.Caching;
 
 namespace CYBEREX.DALFactory
 {
@@ -13,9 +12,8 @@ namespace CYBEREX.DALFactory
         /// </summary>
         public static object GetCache(string CacheKey)
         {
-            Cache objCache = HttpRuntime.Cache;
             // The indexer returns null for an absent or already evicted key.
-            return objCache[CacheKey];
+            return HttpRuntime.Cache[CacheKey];
        }
 
         /// <summary>
@@ -23,10 +21,9 @@ namespace CYBEREX.DALFactory
         /// </summary>
         public static void SetCache(string CacheKey, object objObject)
         {
-            Cache objCache = HttpRuntime.Cache;
             // Insert without a dependency or expiration replaces any entry under the same key, and
             // the runtime may still drop it under memory pressure.
-            objCache.Insert(CacheKey, objObject);
+            HttpRuntime.Cache.Insert(CacheKey, objObject);
          }     
     }
 }
