@@ -57,7 +57,7 @@ namespace CYBEREX.Model
                 object oValue = item.GetValue(model, null);
                 if (oValue != null)
                 {
-                    str.AppendFormat("{0}【{1}】；",item.Name,oValue??string.Empty);
+                    str.AppendFormat("{0}【{1}】；",item.Name,oValue);
                 }
             }
             return str.ToString();
