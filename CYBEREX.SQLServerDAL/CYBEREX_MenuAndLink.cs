@@ -161,18 +161,18 @@ namespace CYBEREX.SQLServerDAL
 			DataSet ds=DbHelperSQL.RunProcedure("CYBEREX_MenuAndLink_GetModel",parameters,"ds");
 			if(ds.Tables[0].Rows.Count>0)
 			{
-																if(ds.Tables[0].Rows[0]["ID"].ToString()!="")
+				if(ds.Tables[0].Rows[0]["ID"].ToString()!="")
 				{
 					model.ID=int.Parse(ds.Tables[0].Rows[0]["ID"].ToString());
 				}
-																																				model.MName=ds.Tables[0].Rows[0]["MName"].ToString();
-																																model.MDesc=ds.Tables[0].Rows[0]["MDesc"].ToString();
-																												if(ds.Tables[0].Rows[0]["PCode"].ToString()!="")
+				model.MName=ds.Tables[0].Rows[0]["MName"].ToString();
+				model.MDesc=ds.Tables[0].Rows[0]["MDesc"].ToString();
+				if(ds.Tables[0].Rows[0]["PCode"].ToString()!="")
 				{
 					model.PCode=int.Parse(ds.Tables[0].Rows[0]["PCode"].ToString());
 				}
-																																																								model.Url=ds.Tables[0].Rows[0]["Url"].ToString();
-																												if(ds.Tables[0].Rows[0]["Display"].ToString()!="")
+				model.Url=ds.Tables[0].Rows[0]["Url"].ToString();
+				if(ds.Tables[0].Rows[0]["Display"].ToString()!="")
 				{
 					if((ds.Tables[0].Rows[0]["Display"].ToString()=="1")||(ds.Tables[0].Rows[0]["Display"].ToString().ToLower()=="true"))
 					{
@@ -183,11 +183,11 @@ namespace CYBEREX.SQLServerDAL
 						model.Display=false;
 					}
 				}
-																																if(ds.Tables[0].Rows[0]["OrderNum"].ToString()!="")
+				if(ds.Tables[0].Rows[0]["OrderNum"].ToString()!="")
 				{
 					model.OrderNum=int.Parse(ds.Tables[0].Rows[0]["OrderNum"].ToString());
 				}
-																						
+
 				return model;
 			}
 			else
