@@ -7,7 +7,9 @@ using System.Data.SqlClient;
 
 namespace CYBEREX.Model
 {
-    /// <summary>    /// This class is used for Setting and Getting the values related to Department on Department Page.    /// </summary>    
+    /// <summary>
+    /// This class is used for Setting and Getting the values related to Department on Department Page.
+    /// </summary>
     [Serializable]
     public class CYBEREX_Department
     {
